@@ -1,0 +1,160 @@
+using Configs;
+using System;
+using System.Collections.Specialized;
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+using System.Diagnostics;
+
+namespace DataLayers
+{
+    /// <summary>
+    /// Order and payment history; the "Win" methods identify the user by id instead of password.
+    /// </summary>
+    public class FoodHisReqRepository : IFoodHisReqRepository
+    {
+        NameValueCollection collections;
+
+        //Json
+        private JsonSerializer jsonSerializer;
+
+        [DebuggerStepThrough]
+        public List<FactorReq> GetFactorReq(string Tell, string Pass)
+        {
+            collections = new NameValueCollection();
+            // Json
+            jsonSerializer = new JsonSerializer();
+
+            collections.Add("MT", "GetFactorReq");
+            collections.Add("Tell", Tell);
+            collections.Add("Pass", Pass);
+            string result = WebServiceConnection.GetData(collections);
+            // Customer-side reads have no message check and throw on a message reply.
+            List<FactorReq> factorReqs = jsonSerializer.Deserialize
+                 (new StringReader(result),
+                 typeof(List<FactorReq>))
+                  as List<FactorReq>;
+            return factorReqs;
+        }
+
+        [DebuggerStepThrough]
+        public List<FoodHisReq> GetFoodReq(string Tell, string Pass, string FacID)
+        {
+            collections = new NameValueCollection();
+            // Json
+            jsonSerializer = new JsonSerializer();
+
+            collections.Add("MT", "GetFoodReq");
+            collections.Add("Tell", Tell);
+            collections.Add("Pass", Pass);
+            collections.Add("FacID", FacID);
+            string result = WebServiceConnection.GetData(collections);
+            List<FoodHisReq> foodHisReqs = jsonSerializer.Deserialize
+                 (new StringReader(result),
+                 typeof(List<FoodHisReq>))
+                  as List<FoodHisReq>;
+            return foodHisReqs;
+        }
+
+        [DebuggerStepThrough]
+        public List<FoodHisReq> WinGetFoodReq(string Tell, string UserId, string FacID)
+        {
+            collections = new NameValueCollection();
+            // Json
+            jsonSerializer = new JsonSerializer();
+
+            collections.Add("MT", "WinGetFoodReq");
+            collections.Add("Tell", Tell);
+            collections.Add("UserId", UserId);
+            collections.Add("FacID", FacID);
+            string result = WebServiceConnection.GetData(collections);
+            // Returns an empty list rather than null when the server answers with a message.
+            if (!result.Contains("Msg"))
+            {
+                List<FoodHisReq> foodHisReqs = jsonSerializer.Deserialize
+                     (new StringReader(result),
+                     typeof(List<FoodHisReq>))
+                      as List<FoodHisReq>;
+                return foodHisReqs;
+            }
+            else
+                return new List<FoodHisReq>();
+        }
+
+        public List<FactorReq> WinGetFactorReq(string Tell, string UserId, string FacID)
+        {
+            collections = new NameValueCollection();
+            // Json
+            jsonSerializer = new JsonSerializer();
+
+            collections.Add("MT", "WinGetFactorReq");
+            collections.Add("Tell", Tell);
+            collections.Add("UserId", UserId);
+            collections.Add("FacID", FacID);
+            string result = WebServiceConnection.GetData(collections);
+            if (!result.Contains("Msg"))
+            {
+                List<FactorReq> factorReqs = jsonSerializer.Deserialize
+                     (new StringReader(result),
+                     typeof(List<FactorReq>))
+                      as List<FactorReq>;
+                return factorReqs;
+            }
+            else
+                return new List<FactorReq>();
+        }
+
+        public List<FoodReqUpdate> GetAllFoodUpdate(string FacID)
+        {
+            collections = new NameValueCollection();
+            jsonSerializer = new JsonSerializer();
+
+            collections.Add("MT", "GetAllFoodUpdate");
+            // The invoice id is sent under the "FacNum" key.
+            collections.Add("FacNum", FacID);
+            string result = WebServiceConnection.GetData(collections);
+            if (!result.Contains("Msg"))
+            {
+                List<FoodReqUpdate> foodReqUpdates = jsonSerializer.Deserialize
+                       (new StringReader(result),
+                       typeof(List<FoodReqUpdate>))
+                        as List<FoodReqUpdate>;
+                return foodReqUpdates;             
+            }
+            else
+                return new List<FoodReqUpdate>();
+        }
+
+        [DebuggerStepThrough]
+        public List<FactorPay> WinGetFactorPay(string FacID)
+        {
+            collections = new NameValueCollection();
+            // Json
+            jsonSerializer = new JsonSerializer();
+
+            collections.Add("MT", "WinFacPayHis");
+            collections.Add("FacID", FacID);
+            string result = WebServiceConnection.GetData(collections);
+            // A reply containing "MsgText" is still parsed as a payment list, so payment rows may
+            // carry a message field; only a reply with "Msg" but no "MsgText" gives an empty list.
+            if (result.Contains("MsgText"))
+            {
+                List<FactorPay> factorPays = jsonSerializer.Deserialize
+                     (new StringReader(result),
+                     typeof(List<FactorPay>))
+                      as List<FactorPay>;
+                return factorPays;  
+            }
+            else if (!result.Contains("Msg"))
+            {
+                List<FactorPay> factorPays = jsonSerializer.Deserialize
+                     (new StringReader(result),
+                     typeof(List<FactorPay>))
+                      as List<FactorPay>;
+                return factorPays;                
+            }
+            else
+                return new List<FactorPay>();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace DataLayers
+{
+    /// <summary>
+    /// Fetches one editor item by Type.
+    /// </summary>
+    public interface IEditorRepository
+    {
+        Editor GetEditor(string Type);
+
+    }
+}
