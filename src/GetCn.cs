@@ -13,12 +13,12 @@ namespace DataLayers
         private string DbNa = "ValviroDb.db";
         public string Get()
         {
-            string s = Path.GetDirectoryName(Assembly.GetAssembly(typeof(GetCn)).CodeBase);
+            string s = Path.GetDirectoryName(new Uri(Assembly.GetAssembly(typeof(GetCn)).CodeBase).LocalPath);
 
             // Gives "Data Source=C:\App\ValviroDb.db;...". The foreign keys setting makes SQLite
             // enforce foreign key constraints on this connection.
-            return string.Format("Data Source={0}\\{1};foreign keys=true;providerName=System.Data.SQLite;"
-                , s.Replace("file:\\", ""), DbNa);
+            return string.Format("Data Source={0};foreign keys=true;providerName=System.Data.SQLite;"
+                , Path.Combine(s, DbNa));
         }
 
         /// <summary>

@@ -1,0 +1,9 @@
+namespace Configs
+{
+    /// <summary>
+    /// Implemented by ErrorMsgRepository; declares no members.
+    /// </summary>
+    public interface IErrorMsgRepository
+    {
+    }
+}
