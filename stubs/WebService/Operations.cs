@@ -1,0 +1,107 @@
+// A stand-in for the restaurant's web service: the operations, named by the form key MT.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DataLayers;
+using Microsoft.AspNetCore.Http;
+
+namespace WebService
+{
+    /// <summary>
+    /// One request: its form, the store, and the operation that MT names. Each operation answers a
+    /// list of the entity its repository reads, or a ServerMsg.
+    /// </summary>
+    public partial class Operations
+    {
+        readonly Store store;
+        readonly IFormCollection form;
+
+        public Operations(Store store, IFormCollection form)
+        {
+            this.store = store;
+            this.form = form;
+        }
+
+        public object Run()
+        {
+            return V("MT") switch
+            {
+                "WinGetUser" => WinGetUser(),
+                "CreateMember2" => CreateMember2(),
+                "ConfirmUser" => ConfirmUser(),
+                "ReSendCode" => ReSendCode(),
+                "GetUser" => GetUser(),
+                "SendTempLoginCode" => SendTempLoginCode(),
+                "AuthenticateTempLoginCode" => AuthenticateTempLoginCode(),
+                "ReqPass" => ReqPass(),
+                "ResetPass" => ResetPass(),
+                "ChangePass" => ChangePass(),
+                "EditUName" => EditUName(),
+                "SendPresenterCode" => SendPresenterCode(),
+                "WinSearchUser" => WinSearchUser(),
+                "WinCreateMember" => WinCreateMember(),
+                "WinEditAppUser" => WinEditAppUser(),
+                "AddAddress" => AddAddress(ByPass()),
+                "WinAddAddress" => AddAddress(ByUserId()),
+                "WinUpdateAddress" => WinUpdateAddress(),
+                "DeleteAddress" => DeleteAddress(ByPass()),
+                "WinDeleteAddress" => DeleteAddress(ByUserId()),
+                "GetAddress" => GetAddress(ByPass(), null),
+                "WinGetAddress" => GetAddress(ByUserId(), null),
+                "GetAddressForSend" => GetAddress(ByPass(), I("RGID")),
+                "WinGetAddressForSend" => GetAddress(ByUserId(), I("RGID")),
+                "GetBraPostAddress" => GetBraPostAddress(),
+                "GetResGroup" => store.ResGroups.OrderBy(r => r.Ind).ToList(),
+                "GetPostArea" => store.PostAreas.Select(a => new PostArea { ID = a.PAID, Title = a.PATitle }).ToList(),
+                "GetAllFoodGroup" => store.FoodGroups.OrderBy(g => g.Ind).ToList(),
+                "WinGetAllFoodGroupByRes" => store.FoodGroups.Where(g => g.RGID == I("RGID")).OrderBy(g => g.Ind).ToList(),
+                "WinGetFood" => Menu(f => f.FGID == I("FGID") && f.RGID == I("RGID")),
+                "GetAllFood" => Menu(f => true),
+                "GetOfferFood" => Menu(f => f.OfferPrice > 0),
+                "GetNewFood" => Menu(f => f.IsNew && f.RGID == I("RGID")),
+                "GetAllGroupFood" => Menu(f => f.FGID == store.Foods.Find(s => s.ID == I("FID"))?.FGID),
+                "GetAppBlog" => store.Blogs.OrderBy(b => b.ID).ToList(),
+                "GetAppSingleBlog" => store.Blogs.Where(b => b.ID == I("ID")).ToList(),
+                "GetAppChef" => store.Chefs.OrderBy(c => c.Ind).ToList(),
+                "GetAppService" => store.Services.OrderBy(s => s.Ind).ToList(),
+                "GetAppServiceTime" => store.ServiceTimes.OrderBy(s => s.Ind).ToList(),
+                "GetGallaryGroup" => store.GallaryGroups.OrderBy(g => g.Ind).ToList(),
+                "GetAllGallaryPic" => store.Gallaries.OrderBy(g => g.Ind).ToList(),
+                "GetSlideShow" => store.Slides.OrderBy(s => s.Ind).ToList(),
+                "GetEditorData" => store.Editors.Where(e => e.Type == I("Type")).Take(1).ToList(),
+                "TestServer" => store.AppConfigs.TryGetValue(V("appId"), out var config) ? config : new List<AppConfig>(),
+                "WinGetDelivery" => WinGetDelivery(),
+                _ => Msg("Unknown operation")
+            };
+        }
+
+        string V(string key)
+        {
+            return form[key].ToString();
+        }
+
+        /// <summary>
+        /// The value as a number, or 0 when it is not one.
+        /// </summary>
+        int I(string key)
+        {
+            int.TryParse(V(key), out int value);
+            return value;
+        }
+
+        static ServerMsg Msg(string text)
+        {
+            return new ServerMsg { Msg = text };
+        }
+
+        static ServerMsg OK
+        {
+            get { return Msg("OK"); }
+        }
+
+        int NextId()
+        {
+            return ++store.LastId;
+        }
+    }
+}
