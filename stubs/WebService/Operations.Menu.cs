@@ -16,10 +16,16 @@ namespace WebService
             var foods = store.Foods.Where(match).OrderBy(f => f.Ind).ToList();
             foreach (var food in foods)
             {
-                food.SaleCount = 0;
+                food.SaleCount = SoldToday(food.ID);
                 food.RemCap = food.CaForDay - food.SaleCount;
             }
             return foods;
+        }
+
+        int SoldToday(int foodId)
+        {
+            return store.Invoices.Where(i => i.Fac.DateSet.Date == DateTime.Today)
+                .SelectMany(i => i.Items).Where(item => item.FID == foodId).Sum(item => item.RCount);
         }
 
         object WinGetDelivery()

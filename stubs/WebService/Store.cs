@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using DataLayers;
 using Newtonsoft.Json;
 
@@ -34,6 +35,10 @@ namespace WebService
         public List<SlideShow> Slides = new List<SlideShow>();
         public List<Editor> Editors = new List<Editor>();
         public Dictionary<string, List<AppConfig>> AppConfigs = new Dictionary<string, List<AppConfig>>();
+        /// <summary>
+        /// The vouchers a customer can add by Code.
+        /// </summary>
+        public List<UserBon> Bons = new List<UserBon>();
 
         /// <summary>
         /// The last ID given to anything the requests create.
@@ -41,6 +46,10 @@ namespace WebService
         public int LastId;
         public List<Customer> Customers = new List<Customer>();
         public List<UserAddress> Addresses = new List<UserAddress>();
+        public List<UserBon> UserBons = new List<UserBon>();
+        public List<Invoice> Invoices = new List<Invoice>();
+        public List<ToPrint> ToPrints = new List<ToPrint>();
+        public List<ToPrintFree> ToPrintFrees = new List<ToPrintFree>();
         /// <summary>
         /// Codes sent by text message and not used yet, by purpose and phone ("Confirm:0912...").
         /// </summary>
@@ -101,5 +110,34 @@ namespace WebService
         public UserInfoServer Info;
         public string Pass;
         public string PresenterId;
+    }
+
+    /// <summary>
+    /// An invoice: the staff view of it, and what the other views are made from.
+    /// </summary>
+    public class Invoice
+    {
+        public ManFactorReq Fac;
+        public List<FoodHisReq> Items = new List<FoodHisReq>();
+        public List<FactorPay> Pays = new List<FactorPay>();
+        public List<FoodReqUpdate> Updates = new List<FoodReqUpdate>();
+        public int TableID;
+        /// <summary>
+        /// What the vouchers spent on it took off.
+        /// </summary>
+        public decimal BonPrice;
+
+        /// <summary>
+        /// Paid once the payments reach PayPrice.
+        /// </summary>
+        public bool IsPayed
+        {
+            get { return Pays.Count > 0 && Pays.Sum(p => p.Amount) >= (decimal)Fac.PayPrice; }
+        }
+
+        public string PayStatusStr
+        {
+            get { return IsPayed ? "Paid" : "Not paid"; }
+        }
     }
 }
