@@ -98,6 +98,14 @@ namespace WebService
                 "AddUserBon" => AddUserBon(),
                 "GetUserBon" => UserBons(ByPass(), false),
                 "GetUserBonFree" => UserBons(ByPass(), true),
+                "GetDateResDet" => GetDateResDet(),
+                "SetDateRes" => SetDateRes(),
+                "GetBookingUser" => GetBookingUser(),
+                "GetCustomerClubReport" => ClubReport(ByPass()),
+                "WinGetCustomerClubReport" => ClubReport(ByUserId()),
+                "SendUserMsg" => SendUserMsg(),
+                "GetUserMsg" => GetUserMsg(),
+                "UpdateUserMsg" => UpdateUserMsg(),
                 _ => Msg("Unknown operation")
             };
         }

@@ -39,6 +39,15 @@ namespace WebService
         /// The vouchers a customer can add by Code.
         /// </summary>
         public List<UserBon> Bons = new List<UserBon>();
+        /// <summary>
+        /// The seats each branch that takes bookings has for lunch and dinner, every day.
+        /// </summary>
+        public List<BookingInfo> BookingCapacity = new List<BookingInfo>();
+        public List<ClubLevel> ClubLevels = new List<ClubLevel>();
+        /// <summary>
+        /// The invoice total that earns one customer club point.
+        /// </summary>
+        public decimal ClubScorePrice;
 
         /// <summary>
         /// The last ID given to anything the requests create.
@@ -50,6 +59,8 @@ namespace WebService
         public List<Invoice> Invoices = new List<Invoice>();
         public List<ToPrint> ToPrints = new List<ToPrint>();
         public List<ToPrintFree> ToPrintFrees = new List<ToPrintFree>();
+        public List<Booking> Bookings = new List<Booking>();
+        public List<Message> Messages = new List<Message>();
         /// <summary>
         /// Codes sent by text message and not used yet, by purpose and phone ("Confirm:0912...").
         /// </summary>
@@ -139,5 +150,32 @@ namespace WebService
         {
             get { return IsPayed ? "Paid" : "Not paid"; }
         }
+    }
+
+    /// <summary>
+    /// A booking, with the branch and customer its reply doesn't show.
+    /// </summary>
+    public class Booking
+    {
+        public BookingUser Info;
+        public string UserId;
+        public int RGID;
+        public string PeDateBook;
+    }
+
+    public class ClubLevel
+    {
+        public string Title;
+        public int MinScore;
+    }
+
+    /// <summary>
+    /// A customer's message. IsRead is null while the message has no answer, false while the
+    /// answer is unread.
+    /// </summary>
+    public class Message
+    {
+        public UserMsg Info;
+        public bool? IsRead;
     }
 }

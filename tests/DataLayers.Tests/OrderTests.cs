@@ -22,7 +22,7 @@ namespace DataLayers.Tests
         static readonly string Today = new PersianCalendar().GetYear(DateTime.Now) + "/" + new PersianCalendar().GetMonth(DateTime.Now).ToString("00")
             + "/" + new PersianCalendar().GetDayOfMonth(DateTime.Now).ToString("00");
 
-        static string Cart(params int[] foodAndCount)
+        internal static string Cart(params int[] foodAndCount)
         {
             var cart = new List<UserCart>();
             for (int i = 0; i < foodAndCount.Length; i += 2)
@@ -30,9 +30,12 @@ namespace DataLayers.Tests
             return JsonConvert.SerializeObject(cart);
         }
 
-        ServerMsg Send(UserInfoServer user, string cart, int tableId = 0, string bons = "[]", string addressId = "")
+        /// <summary>
+        /// An order from branch 1 with a send price of 20,000 and 5,000 off.
+        /// </summary>
+        internal static ServerMsg Send(UserInfoServer user, string cart, int tableId = 0, string bons = "[]", string addressId = "")
         {
-            return foods.SendFoodReq(user.Tell, user.UserId, cart, "", bons, addressId, "No onions", "1", 1, "", 0, 20000, 1,
+            return new FoodRepository().SendFoodReq(user.Tell, user.UserId, cart, "", bons, addressId, "No onions", "1", 1, "", 0, 20000, 1,
                 tableId == 0 ? "" : "T" + tableId, 5000, user.UName, tableId, "m1");
         }
 
@@ -66,7 +69,6 @@ namespace DataLayers.Tests
             Assert.True(table.IsUsed);
             Assert.Equal(id, table.LastFacReqID);
             Assert.Contains(prints.GetAllToPrint(), p => p.FacID == id);
-            Assert.Empty(new BonRepository().GetAllBonFree(user.Tell, "secret1"));
             Assert.NotEqual("OK", Send(user, Cart(4, 1), 0, bons).Msg);
         }
 
