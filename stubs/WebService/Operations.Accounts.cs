@@ -258,9 +258,9 @@ namespace WebService
                 return Msg("Name and phone are required");
             if (ByTell(V("Tell")) != null)
                 return Msg("This phone is already registered");
-            var area = store.PostAreas.Find(a => a.PAID == I("PAID"));
-            if (area == null || V("Address") == "")
-                return Msg("A post area and an address are required");
+            var area = AreaSent();
+            if (area == null)
+                return AreaRequired;
 
             var customer = NewCustomer(V("UName"), V("Tell"), null, true);
             NewAddress(customer, area);
@@ -280,6 +280,19 @@ namespace WebService
             SetProfile(customer);
             customer.Info.Tell = newTell;
             return OK;
+        }
+
+        /// <summary>
+        /// The post area PAID, when it is known and an Address text is sent with it; otherwise null.
+        /// </summary>
+        UserAddress AreaSent()
+        {
+            return V("Address") == "" ? null : store.PostAreas.Find(a => a.PAID == I("PAID"));
+        }
+
+        static ServerMsg AreaRequired
+        {
+            get { return Msg("A post area and an address are required"); }
         }
 
         /// <summary>
@@ -306,9 +319,9 @@ namespace WebService
         {
             if (customer == null)
                 return NoCustomer;
-            var area = store.PostAreas.Find(a => a.PAID == I("PAID"));
-            if (area == null || V("Address") == "")
-                return Msg("A post area and an address are required");
+            var area = AreaSent();
+            if (area == null)
+                return AreaRequired;
             NewAddress(customer, area);
             return OK;
         }
@@ -319,11 +332,11 @@ namespace WebService
             if (customer == null)
                 return NoCustomer;
             var address = store.Addresses.Find(a => a.ID == I("ID") && a.UserId == customer.Info.UserId);
-            var area = store.PostAreas.Find(a => a.PAID == I("PAID"));
+            var area = AreaSent();
             if (address == null)
                 return Msg("Unknown address");
-            if (area == null || V("Address") == "")
-                return Msg("A post area and an address are required");
+            if (area == null)
+                return AreaRequired;
             SetArea(address, area);
             return OK;
         }
