@@ -30,7 +30,7 @@ namespace DataLayers
         }
 
         /// <summary>
-        /// Replaces the whole table with the given list; the delete and inserts are not in a
+        /// Replaces the whole table with the given list; the delete and inserts are in one
         /// transaction.
         /// </summary>
         public bool InsertAll(List<ManInfoServer> manInfoServers)
@@ -40,14 +40,15 @@ namespace DataLayers
             try
             {
                 cn.Open();
-                SQLiteCommand cmdDelete = new SQLiteCommand("DELETE FROM ManUser", cn);
-                // Clears first, so a failed insert part way leaves only the rows written so far
+                using SQLiteTransaction transaction = cn.BeginTransaction();
+                using SQLiteCommand cmdDelete = new SQLiteCommand("DELETE FROM ManUser", cn);
+                // Clears first; a failed insert part way rolls the delete back, keeps the old rows
                 // and returns false.
-                cmdDelete.ExecuteReader();
+                cmdDelete.ExecuteNonQuery();
                 // An empty list leaves the table empty and still returns true.
                 foreach (var item in manInfoServers)
                 {
-                    SQLiteCommand cmdInsert = new SQLiteCommand(@"Insert Into ManUser (UserId,UserName,GID,Name,Post,Tell,EMail,PCode,Pass,RGTitle) values
+                    using SQLiteCommand cmdInsert = new SQLiteCommand(@"Insert Into ManUser (UserId,UserName,GID,Name,Post,Tell,EMail,PCode,Pass,RGTitle) values
                                         (@UserId,@UserName,@GID,@Name,@Post,@Tell,@EMail,@PCode,@Pass,@RGTitle)", cn);
 
                     cmdInsert.Parameters.AddWithValue("@UserId", item.UserId);
@@ -62,8 +63,9 @@ namespace DataLayers
                     // fields.
                     cmdInsert.Parameters.AddWithValue("@Pass", item.Pass);
                     cmdInsert.Parameters.AddWithValue("@RGTitle", item.RGTitle);
-                    cmdInsert.ExecuteReader();
+                    cmdInsert.ExecuteNonQuery();
                 }              
+                transaction.Commit();
                 isInsert = true;
             }
             catch

@@ -38,16 +38,15 @@ namespace DataLayers
             bool isInsert = false;
             try
             {
-                SQLiteCommand cmd = new SQLiteCommand("Insert Into PrinterSetting (Title,PName,GTitle,GID,PrintType) values (@Title,@PName,@GTitle,@GID,@PrintType)", cn);
+                using SQLiteCommand cmd = new SQLiteCommand("Insert Into PrinterSetting (Title,PName,GTitle,GID,PrintType) values (@Title,@PName,@GTitle,@GID,@PrintType)", cn);
                 cmd.Parameters.AddWithValue("@Title", printerSettings.Title);
                 cmd.Parameters.AddWithValue("@PName", printerSettings.PName);
                 cmd.Parameters.AddWithValue("@GTitle", printerSettings.GTitle);
                 cmd.Parameters.AddWithValue("@GID", printerSettings.GID);
                 cmd.Parameters.AddWithValue("@PrintType", printerSettings.PrintType);
                 cn.Open();
-                // Runs as a reader only for its side effect; any failure returns false and the
-                // connection is always closed.
-                cmd.ExecuteReader();
+                // Any failure returns false and the connection is always closed.
+                cmd.ExecuteNonQuery();
                 isInsert = true;
             }
             catch
@@ -67,12 +66,12 @@ namespace DataLayers
             bool isDelete = false;
             try
             {
-                SQLiteCommand cmd = new SQLiteCommand("Delete From PrinterSetting Where ID=@ID", cn);
+                using SQLiteCommand cmd = new SQLiteCommand("Delete From PrinterSetting Where ID=@ID", cn);
                 cmd.Parameters.AddWithValue("@ID", ID);
                 cn.Open();
                 // Returns true even when no row has that ID, as the affected row count is not
                 // checked.
-                cmd.ExecuteReader();
+                cmd.ExecuteNonQuery();
                 isDelete = true;
             }
             catch

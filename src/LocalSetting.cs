@@ -42,13 +42,12 @@ namespace DataLayers
         {
             try
             {
-                SQLiteCommand query = new SQLiteCommand("Insert Into Setting (Key,Value) values (@Key,@Value)", cn);
+                using SQLiteCommand query = new SQLiteCommand("Insert Into Setting (Key,Value) values (@Key,@Value)", cn);
                 query.Parameters.AddWithValue("@Key", settings.Key);
                 query.Parameters.AddWithValue("@Value", settings.Value);
                 cn.Open();
-                // ExecuteReader still runs the statement, and the connection is closed in the
-                // finally block whether or not it succeeds.
-                query.ExecuteReader();
+                // The connection is closed in the finally block whether or not it succeeds.
+                query.ExecuteNonQuery();
                 return true;
             }
             catch
@@ -68,10 +67,10 @@ namespace DataLayers
         {
             try
             {
-                SQLiteCommand query = new SQLiteCommand("Delete From Setting Where Key=@Key", cn);
+                using SQLiteCommand query = new SQLiteCommand("Delete From Setting Where Key=@Key", cn);
                 query.Parameters.AddWithValue("@Key", Key);
                 cn.Open();
-                query.ExecuteReader();
+                query.ExecuteNonQuery();
                 return true;
             }
             catch
@@ -97,11 +96,11 @@ namespace DataLayers
                 {
                     // Key is rewritten too, so an update can rename a setting as long as its Id
                     // stays the same.
-                    SQLiteCommand query = new SQLiteCommand("UPDATE Setting SET Key=@Key,Value=@Value WHERE Id=@Id", cn);
+                    using SQLiteCommand query = new SQLiteCommand("UPDATE Setting SET Key=@Key,Value=@Value WHERE Id=@Id", cn);
                     query.Parameters.AddWithValue("@Key", setting.Key);
                     query.Parameters.AddWithValue("@Value", setting.Value);
                     query.Parameters.AddWithValue("@Id", setting.Id);
-                    query.ExecuteReader();
+                    query.ExecuteNonQuery();
                 }
 
                 return true;
