@@ -126,9 +126,9 @@ namespace DataLayers
             };
             string data = WebServiceConnection.GetData(collections);
             jsonSerializer = new JsonSerializer();
-            // A reply containing "Msg" anywhere is taken as a server message rather than a list.
+            // A reply with a "Msg" key is taken as a server message rather than a list.
             // The caller then gets an empty list, not null and not an exception.
-            if (!data.Contains("Msg"))
+            if (!data.Contains("\"Msg\":"))
             {
                 return jsonSerializer.Deserialize(new StringReader(data), typeof(List<UserAddress>)) as List<UserAddress>;
             }

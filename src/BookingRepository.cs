@@ -41,7 +41,7 @@ namespace DataLayers
                 bookings = jsonSerializer.Deserialize
                  (new StringReader(result),
                  typeof(List<BookingInfo>))
-                  as List<BookingInfo>;
+                  as List<BookingInfo> ?? bookings;
             }
             catch
             {
@@ -53,7 +53,7 @@ namespace DataLayers
                 {
                     // Retries on the text up to the first closing brace, so only the first flat
                     // object is parsed when anything follows it.
-                    messages = JsonConvert.DeserializeObject<ServerMsg>(result.Substring(0, result.IndexOf("}") + 1));
+                    messages = JsonConvert.DeserializeObject<ServerMsg>(result.Substring(0, result.IndexOf("}") + 1)) ?? messages;
                 }
             }
 

@@ -28,7 +28,7 @@ namespace DataLayers
             string result = WebServiceConnection.GetData(collections);
 
             // A message reply gives an empty list instead of throwing.
-            if (!result.Contains("Msg"))
+            if (!result.Contains("\"Msg\":"))
             {
                 List<Delivery> deliverys = jsonSerializer.Deserialize
                      (new StringReader(result),

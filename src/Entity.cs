@@ -334,7 +334,7 @@ namespace DataLayers
     {
         /// <summary>
         /// The single reply shape for write operations. WinGetAllAddress also detects it by the
-        /// "Msg" text.
+        /// "Msg" key.
         /// </summary>
         public string Msg { get; set; }
     }

@@ -36,9 +36,9 @@ namespace DataLayers
             collections.Add("DMID", DMID);
             collections.Add("Shift", Shift);
             string result = WebServiceConnection.GetData(collections);
-            // Any reply containing the text "Msg" counts as a server message, even if it is really
-            // a list whose data contains that text.
-            if (!result.Contains("Msg"))
+            // A reply with a "Msg" key counts as a server message; a list whose data contains that
+            // text is still read as a list.
+            if (!result.Contains("\"Msg\":"))
             {
                 List<ManFactorReq> manFactorReqsLists = jsonSerializer.Deserialize
                      (new StringReader(result),
@@ -60,7 +60,7 @@ namespace DataLayers
 
             collections.Add("MT", "WinGetUpdateFactor");
             string result = WebServiceConnection.GetData(collections);
-            if (!result.Contains("Msg"))
+            if (!result.Contains("\"Msg\":"))
             {
                 List<ManFactorReq> manFactorReqsLists = jsonSerializer.Deserialize
                      (new StringReader(result),
@@ -83,7 +83,7 @@ namespace DataLayers
             collections.Add("UserName", UserName);
             collections.Add("UserTell", UserTell);
             string result = WebServiceConnection.GetData(collections);
-            if (!result.Contains("Msg"))
+            if (!result.Contains("\"Msg\":"))
             {
                 List<ManFactorReq> manFactorReqsLists = jsonSerializer.Deserialize
                      (new StringReader(result),

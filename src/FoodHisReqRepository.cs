@@ -69,7 +69,7 @@ namespace DataLayers
             collections.Add("FacID", FacID);
             string result = WebServiceConnection.GetData(collections);
             // Returns an empty list rather than null when the server answers with a message.
-            if (!result.Contains("Msg"))
+            if (!result.Contains("\"Msg\":"))
             {
                 List<FoodHisReq> foodHisReqs = jsonSerializer.Deserialize
                      (new StringReader(result),
@@ -92,7 +92,7 @@ namespace DataLayers
             collections.Add("UserId", UserId);
             collections.Add("FacID", FacID);
             string result = WebServiceConnection.GetData(collections);
-            if (!result.Contains("Msg"))
+            if (!result.Contains("\"Msg\":"))
             {
                 List<FactorReq> factorReqs = jsonSerializer.Deserialize
                      (new StringReader(result),
@@ -113,7 +113,7 @@ namespace DataLayers
             // The invoice id is sent under the "FacNum" key.
             collections.Add("FacNum", FacID);
             string result = WebServiceConnection.GetData(collections);
-            if (!result.Contains("Msg"))
+            if (!result.Contains("\"Msg\":"))
             {
                 List<FoodReqUpdate> foodReqUpdates = jsonSerializer.Deserialize
                        (new StringReader(result),
@@ -136,7 +136,8 @@ namespace DataLayers
             collections.Add("FacID", FacID);
             string result = WebServiceConnection.GetData(collections);
             // A reply containing "MsgText" is still parsed as a payment list, so payment rows may
-            // carry a message field; only a reply with "Msg" but no "MsgText" gives an empty list.
+            // carry a message field; only a reply with a "Msg" key but no "MsgText" gives an empty
+            // list.
             if (result.Contains("MsgText"))
             {
                 List<FactorPay> factorPays = jsonSerializer.Deserialize
@@ -145,7 +146,7 @@ namespace DataLayers
                       as List<FactorPay>;
                 return factorPays;  
             }
-            else if (!result.Contains("Msg"))
+            else if (!result.Contains("\"Msg\":"))
             {
                 List<FactorPay> factorPays = jsonSerializer.Deserialize
                      (new StringReader(result),

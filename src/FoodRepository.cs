@@ -49,7 +49,7 @@ namespace DataLayers
             string result = WebServiceConnection.GetData(collections);
             // A message reply gives an empty list, so callers cannot tell "no foods" from a server
             // error.
-            if (!result.Contains("Msg"))
+            if (!result.Contains("\"Msg\":"))
             {
                 List<Food> food = jsonSerializer.Deserialize
                      (new StringReader(result),
@@ -141,7 +141,7 @@ namespace DataLayers
             collections.Add("RGID", RGID);
             string result = WebServiceConnection.GetData(collections);
 
-            if (!result.Contains("Msg"))
+            if (!result.Contains("\"Msg\":"))
             {
                 List<FoodGroup> foodGroup = jsonSerializer.Deserialize
                      (new StringReader(result),

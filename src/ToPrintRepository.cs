@@ -37,9 +37,9 @@ namespace DataLayers
             
             var text = WebServiceConnection.GetData(collections);
             
-            // When the reply text contains "Msg" anywhere, it is taken as a server message rather
-            // than a list, and an empty list is returned.
-            if (!text.Contains("Msg"))
+            // When the reply has a "Msg" key, it is taken as a server message rather than a list,
+            // and an empty list is returned.
+            if (!text.Contains("\"Msg\":"))
             {
                 var ws = jsonSerializer.Deserialize(new StringReader(text), typeof(List<ToPrint>)) as List<ToPrint>;
                 return ws;
@@ -61,7 +61,7 @@ namespace DataLayers
 
             // The same "Msg" check as GetAllToPrint: a server message gives an empty list, not an
             // error.
-            if (!text.Contains("Msg"))
+            if (!text.Contains("\"Msg\":"))
             {
                 var ws = jsonSerializer.Deserialize(new StringReader(text), typeof(List<ToPrintFree>)) as List<ToPrintFree>;
                 return ws;
