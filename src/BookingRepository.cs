@@ -59,8 +59,7 @@ namespace DataLayers
 
             // The tuple has no null items: the list stays empty when the reply was a message, and
             // the message stays empty when bookings parsed.
-            Tuple<List<BookingInfo>, ServerMsg> tuple = Tuple.Create(bookings, messages);
-            return tuple;
+            return Tuple.Create(bookings, messages);
         }
 
         [DebuggerStepThrough]

@@ -32,11 +32,10 @@ namespace DataLayers
             string result = WebServiceConnection.GetData(collections);
             // There is no message check here, so a message object in reply makes deserialization
             // throw instead of returning an empty list.
-            List<BookingUser> bookingUsers = jsonSerializer.Deserialize
+            return jsonSerializer.Deserialize
                 (new StringReader(result),
                 typeof(List<BookingUser>))
                  as List<BookingUser>;
-            return bookingUsers;
         }
     }
 }

@@ -31,11 +31,10 @@ namespace DataLayers
 
             string result = WebServiceConnection.GetData(collections);
             // A message reply instead of an array throws here, as nothing catches it.
-            List<CusClub> cusClubs = jsonSerializer.Deserialize
+            return jsonSerializer.Deserialize
                  (new StringReader(result),
                  typeof(List<CusClub>))
                   as List<CusClub>;
-            return cusClubs;
         }
 
         public List<CusClub> WinGetCustomerClubReport(string Tell, string UserId)
@@ -50,11 +49,10 @@ namespace DataLayers
             collections.Add("UserId", UserId);
 
             string result = WebServiceConnection.GetData(collections);
-            List<CusClub> cusClubs = jsonSerializer.Deserialize
+            return jsonSerializer.Deserialize
                  (new StringReader(result),
                  typeof(List<CusClub>))
                   as List<CusClub>;
-            return cusClubs;
         }
     }
 }

@@ -30,11 +30,10 @@ namespace DataLayers
             // A message reply gives an empty list instead of throwing.
             if (!result.Contains("\"Msg\":"))
             {
-                List<Delivery> deliverys = jsonSerializer.Deserialize
+                return jsonSerializer.Deserialize
                      (new StringReader(result),
                      typeof(List<Delivery>))
                       as List<Delivery>;
-                return deliverys;
             }
             else
                 return new List<Delivery>();

@@ -40,11 +40,10 @@ namespace DataLayers
             // text is still read as a list.
             if (!result.Contains("\"Msg\":"))
             {
-                List<ManFactorReq> manFactorReqsLists = jsonSerializer.Deserialize
+                return jsonSerializer.Deserialize
                      (new StringReader(result),
                      typeof(List<ManFactorReq>))
                       as List<ManFactorReq>;
-                return manFactorReqsLists;
             }
             else
                 return new List<ManFactorReq>();
@@ -62,11 +61,10 @@ namespace DataLayers
             string result = WebServiceConnection.GetData(collections);
             if (!result.Contains("\"Msg\":"))
             {
-                List<ManFactorReq> manFactorReqsLists = jsonSerializer.Deserialize
+                return jsonSerializer.Deserialize
                      (new StringReader(result),
                      typeof(List<ManFactorReq>))
                       as List<ManFactorReq>;
-                return manFactorReqsLists;
             }
             else
                 return new List<ManFactorReq>();
@@ -85,11 +83,10 @@ namespace DataLayers
             string result = WebServiceConnection.GetData(collections);
             if (!result.Contains("\"Msg\":"))
             {
-                List<ManFactorReq> manFactorReqsLists = jsonSerializer.Deserialize
+                return jsonSerializer.Deserialize
                      (new StringReader(result),
                      typeof(List<ManFactorReq>))
                       as List<ManFactorReq>;
-                return manFactorReqsLists;
             }
             else
                 return new List<ManFactorReq>();
@@ -174,11 +171,10 @@ namespace DataLayers
             collections.Add("FacNum", FacNum);
             string result = WebServiceConnection.GetData(collections);
 
-            List<FoodUpdateStep> foodUpdateStep = jsonSerializer.Deserialize
+            return jsonSerializer.Deserialize
                  (new StringReader(result),
                  typeof(List<FoodUpdateStep>))
                   as List<FoodUpdateStep>;
-            return foodUpdateStep;
         }
     }
 }

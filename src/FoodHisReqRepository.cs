@@ -30,11 +30,10 @@ namespace DataLayers
             collections.Add("Pass", Pass);
             string result = WebServiceConnection.GetData(collections);
             // Customer-side reads have no message check and throw on a message reply.
-            List<FactorReq> factorReqs = jsonSerializer.Deserialize
+            return jsonSerializer.Deserialize
                  (new StringReader(result),
                  typeof(List<FactorReq>))
                   as List<FactorReq>;
-            return factorReqs;
         }
 
         [DebuggerStepThrough]
@@ -49,11 +48,10 @@ namespace DataLayers
             collections.Add("Pass", Pass);
             collections.Add("FacID", FacID);
             string result = WebServiceConnection.GetData(collections);
-            List<FoodHisReq> foodHisReqs = jsonSerializer.Deserialize
+            return jsonSerializer.Deserialize
                  (new StringReader(result),
                  typeof(List<FoodHisReq>))
                   as List<FoodHisReq>;
-            return foodHisReqs;
         }
 
         [DebuggerStepThrough]
@@ -71,11 +69,10 @@ namespace DataLayers
             // Returns an empty list rather than null when the server answers with a message.
             if (!result.Contains("\"Msg\":"))
             {
-                List<FoodHisReq> foodHisReqs = jsonSerializer.Deserialize
+                return jsonSerializer.Deserialize
                      (new StringReader(result),
                      typeof(List<FoodHisReq>))
                       as List<FoodHisReq>;
-                return foodHisReqs;
             }
             else
                 return new List<FoodHisReq>();
@@ -94,11 +91,10 @@ namespace DataLayers
             string result = WebServiceConnection.GetData(collections);
             if (!result.Contains("\"Msg\":"))
             {
-                List<FactorReq> factorReqs = jsonSerializer.Deserialize
+                return jsonSerializer.Deserialize
                      (new StringReader(result),
                      typeof(List<FactorReq>))
                       as List<FactorReq>;
-                return factorReqs;
             }
             else
                 return new List<FactorReq>();
@@ -115,11 +111,10 @@ namespace DataLayers
             string result = WebServiceConnection.GetData(collections);
             if (!result.Contains("\"Msg\":"))
             {
-                List<FoodReqUpdate> foodReqUpdates = jsonSerializer.Deserialize
+                return jsonSerializer.Deserialize
                        (new StringReader(result),
                        typeof(List<FoodReqUpdate>))
                         as List<FoodReqUpdate>;
-                return foodReqUpdates;             
             }
             else
                 return new List<FoodReqUpdate>();
@@ -140,19 +135,17 @@ namespace DataLayers
             // list.
             if (result.Contains("MsgText"))
             {
-                List<FactorPay> factorPays = jsonSerializer.Deserialize
+                return jsonSerializer.Deserialize
                      (new StringReader(result),
                      typeof(List<FactorPay>))
                       as List<FactorPay>;
-                return factorPays;  
             }
             else if (!result.Contains("\"Msg\":"))
             {
-                List<FactorPay> factorPays = jsonSerializer.Deserialize
+                return jsonSerializer.Deserialize
                      (new StringReader(result),
                      typeof(List<FactorPay>))
                       as List<FactorPay>;
-                return factorPays;                
             }
             else
                 return new List<FactorPay>();

@@ -30,11 +30,10 @@ namespace DataLayers
             // Numeric ids are sent as their string form, as every value in the request is text.
             collections.Add("FID", FID.ToString());
             string result = WebServiceConnection.GetData(collections);
-            List<Food> food = jsonSerializer.Deserialize
+            return jsonSerializer.Deserialize
                  (new StringReader(result),
                  typeof(List<Food>))
                   as List<Food>;
-            return food;
         }
 
         public List<Food> GetFood(int FGID, int RGID)
@@ -51,11 +50,10 @@ namespace DataLayers
             // error.
             if (!result.Contains("\"Msg\":"))
             {
-                List<Food> food = jsonSerializer.Deserialize
+                return jsonSerializer.Deserialize
                      (new StringReader(result),
                      typeof(List<Food>))
                       as List<Food>;
-                return food;
             }
             else
                 return new List<Food>();
@@ -70,11 +68,10 @@ namespace DataLayers
             collections.Add("MT", "GetAllFood");
             string result = WebServiceConnection.GetData(collections);
             // No message check on these reads; a message reply throws.
-            List<Food> food = jsonSerializer.Deserialize
+            return jsonSerializer.Deserialize
                  (new StringReader(result),
                  typeof(List<Food>))
                   as List<Food>;
-            return food;
         }
 
         [DebuggerStepThrough]
@@ -85,11 +82,10 @@ namespace DataLayers
             jsonSerializer = new JsonSerializer();
             collections.Add("MT", "GetOfferFood");
             string result = WebServiceConnection.GetData(collections);
-            List<Food> food = jsonSerializer.Deserialize
+            return jsonSerializer.Deserialize
                  (new StringReader(result),
                  typeof(List<Food>))
                   as List<Food>;
-            return food;
         }
 
         [DebuggerStepThrough]
@@ -102,11 +98,10 @@ namespace DataLayers
             collections.Add("RGID", RGID.ToString());
             string result = WebServiceConnection.GetData(collections);
 
-            List<Food> food = jsonSerializer.Deserialize
+            return jsonSerializer.Deserialize
                  (new StringReader(result),
                  typeof(List<Food>))
                   as List<Food>;
-            return food;
         }
 
 
@@ -120,11 +115,10 @@ namespace DataLayers
 
             collections.Add("MT", "GetAllFoodGroup");
             string result = WebServiceConnection.GetData(collections);
-            List<FoodGroup> foodGroup = jsonSerializer.Deserialize
+            return jsonSerializer.Deserialize
                  (new StringReader(result),
                  typeof(List<FoodGroup>))
                   as List<FoodGroup>;
-            return foodGroup;
         }
 
         /// <summary>
@@ -143,11 +137,10 @@ namespace DataLayers
 
             if (!result.Contains("\"Msg\":"))
             {
-                List<FoodGroup> foodGroup = jsonSerializer.Deserialize
+                return jsonSerializer.Deserialize
                      (new StringReader(result),
                      typeof(List<FoodGroup>))
                       as List<FoodGroup>;
-                return foodGroup;
             }
             else
                 return new List<FoodGroup>();

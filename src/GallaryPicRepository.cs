@@ -26,11 +26,10 @@ namespace DataLayers
             collections.Add("MT", "GetAllGallaryPic");
             string result = WebServiceConnection.GetData(collections);
             // A message reply instead of an array throws here, since nothing checks for it.
-            List<Gallary> gallaries = jsonSerializer.Deserialize
+            return jsonSerializer.Deserialize
                  (new StringReader(result),
                  typeof(List<Gallary>))
                   as List<Gallary>;
-            return gallaries;
         }
 
         [DebuggerStepThrough]
@@ -43,11 +42,10 @@ namespace DataLayers
 
             collections.Add("MT", "GetGallaryGroup");
             string result = WebServiceConnection.GetData(collections);
-            List<GallaryGroup> gallaryGroup = jsonSerializer.Deserialize
+            return jsonSerializer.Deserialize
                  (new StringReader(result),
                  typeof(List<GallaryGroup>))
                   as List<GallaryGroup>;
-            return gallaryGroup;
         }
     }
 }

@@ -30,8 +30,7 @@ namespace DataLayers
             da.Fill(dt);
             // Column names in the table must match the Setting property names, or those properties
             // stay at their defaults.
-            var temp = JsonConvert.DeserializeObject<List<Setting>>(JsonConvert.SerializeObject(dt));
-            return temp;
+            return JsonConvert.DeserializeObject<List<Setting>>(JsonConvert.SerializeObject(dt));
         }
 
         /// <summary>

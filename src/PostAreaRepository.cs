@@ -20,8 +20,7 @@ namespace DataLayers
             jsonSerializer = new JsonSerializer();
             collections.Add("MT", "GetPostArea");
             var text = WebServiceConnection.GetData(collections);
-            var ws = jsonSerializer.Deserialize(new StringReader(text), typeof(List<PostArea>)) as List<PostArea>;
-            return ws;
+            return jsonSerializer.Deserialize(new StringReader(text), typeof(List<PostArea>)) as List<PostArea>;
         }
     }
 }

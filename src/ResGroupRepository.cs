@@ -20,8 +20,7 @@ namespace DataLayers
             jsonSerializer = new JsonSerializer();
             collections.Add("MT", "GetResGroup");
             var text = WebServiceConnection.GetData(collections);
-            var ws = jsonSerializer.Deserialize(new StringReader(text), typeof(List<ResGroup>)) as List<ResGroup>;
-            return ws;
+            return jsonSerializer.Deserialize(new StringReader(text), typeof(List<ResGroup>)) as List<ResGroup>;
         }
     }
 }

@@ -19,8 +19,7 @@ namespace DataLayers
             jsonSerializer = new JsonSerializer();
             collections.Add("MT", "GetSlideShow");
             var text = WebServiceConnection.GetData(collections);
-            var ws = jsonSerializer.Deserialize(new StringReader(text), typeof(List<SlideShow>)) as List<SlideShow>;
-            return ws;
+            return jsonSerializer.Deserialize(new StringReader(text), typeof(List<SlideShow>)) as List<SlideShow>;
         }
     }
 }

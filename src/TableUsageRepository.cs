@@ -30,8 +30,7 @@ namespace DataLayers
             collections.Add("TableNum", TableNum);
             collections.Add("OldTableNum", OldTableNum);
             var text = WebServiceConnection.GetData(collections);
-            var ws = jsonSerializer.Deserialize(new StringReader(text), typeof(ServerMsg)) as ServerMsg;
-            return ws;
+            return jsonSerializer.Deserialize(new StringReader(text), typeof(ServerMsg)) as ServerMsg;
         }
 
         public ServerMsg EditTableIsUsed(int TableID)
@@ -45,8 +44,7 @@ namespace DataLayers
             // one.
             collections.Add("IsUsed", "False");
             var text = WebServiceConnection.GetData(collections);
-            var ws = jsonSerializer.Deserialize(new StringReader(text), typeof(ServerMsg)) as ServerMsg; 
-            return ws;
+            return jsonSerializer.Deserialize(new StringReader(text), typeof(ServerMsg)) as ServerMsg;
         }
 
         public List<TableUsage> GetTableUsage()
@@ -56,8 +54,7 @@ namespace DataLayers
 
             collections.Add("MT", "WaiterGetTableUsage");
             var text = WebServiceConnection.GetData(collections);
-            var ws = jsonSerializer.Deserialize(new StringReader(text), typeof(List<TableUsage>)) as List<TableUsage>;
-            return ws;
+            return jsonSerializer.Deserialize(new StringReader(text), typeof(List<TableUsage>)) as List<TableUsage>;
         }
     }
 }

@@ -24,9 +24,7 @@ namespace DataLayers
             collections.Add("FacID", FacID.ToString());
             // Always sends "True" whatever IsPrint is, so an item can only be marked as printed.
             collections.Add("IsPrint", "True");
-            var text = WebServiceConnection.GetData(collections);
-            var ws = JsonConvert.DeserializeObject<ServerMsg>(text);
-            return ws;
+            return JsonConvert.DeserializeObject<ServerMsg>(WebServiceConnection.GetData(collections));
         }
 
         public List<ToPrint> GetAllToPrint()
@@ -41,8 +39,7 @@ namespace DataLayers
             // and an empty list is returned.
             if (!text.Contains("\"Msg\":"))
             {
-                var ws = jsonSerializer.Deserialize(new StringReader(text), typeof(List<ToPrint>)) as List<ToPrint>;
-                return ws;
+                return jsonSerializer.Deserialize(new StringReader(text), typeof(List<ToPrint>)) as List<ToPrint>;
             }
             else
             {
@@ -63,8 +60,7 @@ namespace DataLayers
             // error.
             if (!text.Contains("\"Msg\":"))
             {
-                var ws = jsonSerializer.Deserialize(new StringReader(text), typeof(List<ToPrintFree>)) as List<ToPrintFree>;
-                return ws;
+                return jsonSerializer.Deserialize(new StringReader(text), typeof(List<ToPrintFree>)) as List<ToPrintFree>;
             }
             else
             {
@@ -81,9 +77,7 @@ namespace DataLayers
             collections.Add("ID", ID.ToString());
             // As in EditToPrint, "True" is always sent.
             collections.Add("IsPrint", "True");
-            var text = WebServiceConnection.GetData(collections);
-            var ws = JsonConvert.DeserializeObject<ServerMsg>(text);
-            return ws;
+            return JsonConvert.DeserializeObject<ServerMsg>(WebServiceConnection.GetData(collections));
         }
     }
 }

@@ -27,8 +27,7 @@ namespace DataLayers
             text = text.Replace("\"IsRead\":true", "\"IsRead\":1"); 
             text = text.Replace("\"IsRead\":false", "\"IsRead\":2");
             text = text.Replace("\"IsRead\":null", "\"IsRead\":3");
-            var ws = jsonSerializer.Deserialize(new StringReader(text), typeof(List<UserMsg>)) as List<UserMsg>;
-            return ws;
+            return jsonSerializer.Deserialize(new StringReader(text), typeof(List<UserMsg>)) as List<UserMsg>;
         }
 
         /// <summary>
@@ -43,9 +42,7 @@ namespace DataLayers
             collections.Add("Pass", Pass);
             collections.Add("title", title);
             collections.Add("text", text);
-            var Temp = WebServiceConnection.GetData(collections);
-            var ws = JsonConvert.DeserializeObject<ServerMsg>(Temp);
-            return ws;
+            return JsonConvert.DeserializeObject<ServerMsg>(WebServiceConnection.GetData(collections));
         }
 
         /// <summary>
@@ -59,9 +56,7 @@ namespace DataLayers
             collections.Add("Tell", Tell);
             collections.Add("Pass", Pass);
             collections.Add("ID", ID);
-            var temp = WebServiceConnection.GetData(collections);
-            var ws = JsonConvert.DeserializeObject<ServerMsg>(temp);
-            return ws;
+            return JsonConvert.DeserializeObject<ServerMsg>(WebServiceConnection.GetData(collections));
         }
     }
 }

@@ -24,9 +24,7 @@ namespace DataLayers
             collections.Add("Tell", Tell);
             collections.Add("Pass", Pass);
             collections.Add("NewPass", NewPass);
-            var temp = WebServiceConnection.GetData(collections);
-            var ws = JsonConvert.DeserializeObject<ServerMsg>(temp);
-            return ws;
+            return JsonConvert.DeserializeObject<ServerMsg>(WebServiceConnection.GetData(collections));
 
 
         }
@@ -44,9 +42,7 @@ namespace DataLayers
             collections.Add("UName", UName);
             collections.Add("PAID", PAID);
             collections.Add("Address", Address);
-            var temp = WebServiceConnection.GetData(collections);
-            var ws = JsonConvert.DeserializeObject<ServerMsg>(temp);
-            return ws;
+            return JsonConvert.DeserializeObject<ServerMsg>(WebServiceConnection.GetData(collections));
         }
 
         /// <summary>
@@ -63,9 +59,7 @@ namespace DataLayers
             collections.Add("UName", UName);
             collections.Add("BDate", BDate);
             collections.Add("Sex", Sex);
-            var text = WebServiceConnection.GetData(collections);
-            var ws = JsonConvert.DeserializeObject<ServerMsg>(text);
-            return ws;
+            return JsonConvert.DeserializeObject<ServerMsg>(WebServiceConnection.GetData(collections));
         }
 
         /// <summary>
@@ -83,9 +77,7 @@ namespace DataLayers
             collections.Add("BDate", BDate);
             collections.Add("Sex", Sex);
             collections.Add("NewTell", NewTell);
-            var text = WebServiceConnection.GetData(collections);
-            var ws = JsonConvert.DeserializeObject<ServerMsg>(text);
-            return ws;
+            return JsonConvert.DeserializeObject<ServerMsg>(WebServiceConnection.GetData(collections));
 
 
         }
@@ -99,9 +91,7 @@ namespace DataLayers
             jsonSerializer = new JsonSerializer();
             collections.Add("MT", "ReqPass");
             collections.Add("Tell", Tell);
-            var text = WebServiceConnection.GetData(collections);
-            var ws = JsonConvert.DeserializeObject<ServerMsg>(text);
-            return ws;
+            return JsonConvert.DeserializeObject<ServerMsg>(WebServiceConnection.GetData(collections));
         }
 
         /// <summary>
@@ -114,9 +104,7 @@ namespace DataLayers
             collections.Add("MT", "ResetPass");
             collections.Add("Tell", Tell);
             collections.Add("Code", Code);
-            var text = WebServiceConnection.GetData(collections);
-            var ws = JsonConvert.DeserializeObject<ServerMsg>(text);
-            return ws;
+            return JsonConvert.DeserializeObject<ServerMsg>(WebServiceConnection.GetData(collections));
         }
 
         /// <summary>
@@ -128,9 +116,7 @@ namespace DataLayers
             jsonSerializer = new JsonSerializer();
             collections.Add("MT", "ReSendCode");
             collections.Add("Tell", Tell);
-            var text = WebServiceConnection.GetData(collections);
-            var ws = JsonConvert.DeserializeObject<ServerMsg>(text);
-            return ws;
+            return JsonConvert.DeserializeObject<ServerMsg>(WebServiceConnection.GetData(collections));
         }
 
         /// <summary>
@@ -144,9 +130,7 @@ namespace DataLayers
             collections.Add("Tell", Tell);
             collections.Add("Pass", Pass);
             collections.Add("Code", Code);
-            var text = WebServiceConnection.GetData(collections);
-            var ws = JsonConvert.DeserializeObject<ServerMsg>(text);
-            return ws;
+            return JsonConvert.DeserializeObject<ServerMsg>(WebServiceConnection.GetData(collections));
         }
 
         /// <summary>
@@ -168,9 +152,7 @@ namespace DataLayers
             collections.Add("BDate", BDate);
             collections.Add("Sex", Sex);
             collections.Add("PressCode", PressCode);
-            var temp = WebServiceConnection.GetData(collections);
-            var ws = JsonConvert.DeserializeObject<ServerMsg>(temp);
-            return ws;
+            return JsonConvert.DeserializeObject<ServerMsg>(WebServiceConnection.GetData(collections));
         }
 
         /// <summary>
@@ -239,9 +221,7 @@ namespace DataLayers
             collections.Add("Tell", Tell);
             collections.Add("Pass", Pass);
             collections.Add("Code", Code);
-            var text = WebServiceConnection.GetData(collections);
-            var ws = JsonConvert.DeserializeObject<ServerMsg>(text);
-            return ws;
+            return JsonConvert.DeserializeObject<ServerMsg>(WebServiceConnection.GetData(collections));
         }
 
         /// <summary>
