@@ -10,15 +10,15 @@ namespace DataLayers
     /// </summary>
     public class GetCn
     {
-        private string DbNa = "ValviroDb.db";
+        private string DbName = "ValviroDb.db";
         public string Get()
         {
-            string s = Path.GetDirectoryName(new Uri(Assembly.GetAssembly(typeof(GetCn)).CodeBase).LocalPath);
+            string directory = Path.GetDirectoryName(new Uri(Assembly.GetAssembly(typeof(GetCn)).CodeBase).LocalPath);
 
             // Gives "Data Source=C:\App\ValviroDb.db;...". The foreign keys setting makes SQLite
             // enforce foreign key constraints on this connection.
             return string.Format("Data Source={0};foreign keys=true;providerName=System.Data.SQLite;"
-                , Path.Combine(s, DbNa));
+                , Path.Combine(directory, DbName));
         }
 
         /// <summary>
