@@ -11,7 +11,7 @@ namespace WebService
     {
         object WinGetUser()
         {
-            var man = store.Staff.Find(m => m.UserName == V("Username") && m.Pass == V("Password"));
+            var man = store.Staff.Find(m => m.UserName == Field("Username") && m.Pass == Field("Password"));
             if (man == null)
                 return Msg("Wrong user name or password");
             return new List<ManInfoServer> { man };
@@ -22,7 +22,7 @@ namespace WebService
         /// </summary>
         Customer ByPass()
         {
-            return store.Customers.Find(c => c.Info.Tell == V("Tell") && c.Pass != null && c.Pass == V("Pass"));
+            return store.Customers.Find(c => c.Info.Tell == Field("Tell") && c.Pass != null && c.Pass == Field("Pass"));
         }
 
         /// <summary>
@@ -31,8 +31,8 @@ namespace WebService
         /// </summary>
         Customer ByUserId()
         {
-            string tell = V("UserTell") != "" ? V("UserTell") : V("Tell");
-            return store.Customers.Find(c => c.Info.Tell == tell && c.Info.UserId == V("UserId"));
+            string tell = Field("UserTell") != "" ? Field("UserTell") : Field("Tell");
+            return store.Customers.Find(c => c.Info.Tell == tell && c.Info.UserId == Field("UserId"));
         }
 
         Customer ByTell(string tell)
@@ -65,14 +65,14 @@ namespace WebService
         /// </summary>
         void SetProfile(Customer customer)
         {
-            customer.Info.UName = V("UName");
-            var birth = Store.FromPersian(V("BDate"));
+            customer.Info.UName = Field("UName");
+            var birth = Store.FromPersian(Field("BDate"));
             if (birth != null)
             {
                 customer.Info.BDate = birth.Value;
                 customer.Info.PeBDate = Store.ToPersian(birth.Value);
             }
-            if (int.TryParse(V("Sex"), out int sex))
+            if (int.TryParse(Field("Sex"), out int sex))
                 customer.Info.Sex = sex;
         }
 
@@ -111,17 +111,17 @@ namespace WebService
 
         object CreateMember2()
         {
-            if (V("UName") == "" || V("Tell") == "" || V("Pass") == "")
+            if (Field("UName") == "" || Field("Tell") == "" || Field("Pass") == "")
                 return Msg("Name, phone and password are required");
-            if (ByTell(V("Tell")) != null)
+            if (ByTell(Field("Tell")) != null)
                 return Msg("This phone is already registered");
-            string presenterId = Presenter(null, V("PressCode"));
-            if (V("PressCode") != "" && presenterId == null)
+            string presenterId = Presenter(null, Field("PressCode"));
+            if (Field("PressCode") != "" && presenterId == null)
                 return Msg("Unknown presenter code");
 
-            var customer = NewCustomer(V("UName"), V("Tell"), V("Pass"), false);
+            var customer = NewCustomer(Field("UName"), Field("Tell"), Field("Pass"), false);
             SetProfile(customer);
-            customer.Info.appId = V("appId");
+            customer.Info.appId = Field("appId");
             customer.PresenterId = presenterId;
             customer.Info.IsPresenter = presenterId != null;
             SendCode("Confirm", customer.Info.Tell);
@@ -133,7 +133,7 @@ namespace WebService
             var customer = ByPass();
             if (customer == null)
                 return NoCustomer;
-            if (!UseCode("Confirm", customer.Info.Tell, V("Code")))
+            if (!UseCode("Confirm", customer.Info.Tell, Field("Code")))
                 return Msg("Wrong code");
             customer.Info.IsApproved = true;
             return OK;
@@ -141,7 +141,7 @@ namespace WebService
 
         object ReSendCode()
         {
-            var customer = ByTell(V("Tell"));
+            var customer = ByTell(Field("Tell"));
             if (customer == null)
                 return NoCustomer;
             SendCode("Confirm", customer.Info.Tell);
@@ -158,10 +158,10 @@ namespace WebService
 
         object SendTempLoginCode()
         {
-            if (V("Tell") == "")
+            if (Field("Tell") == "")
                 return Msg("Phone is required");
-            SendCode("Login", V("Tell"));
-            return new List<TempUserInfoServer> { new TempUserInfoServer { Tell = V("Tell"), IsExist = (ByTell(V("Tell")) != null).ToString() } };
+            SendCode("Login", Field("Tell"));
+            return new List<TempUserInfoServer> { new TempUserInfoServer { Tell = Field("Tell"), IsExist = (ByTell(Field("Tell")) != null).ToString() } };
         }
 
         /// <summary>
@@ -170,17 +170,17 @@ namespace WebService
         /// </summary>
         object AuthenticateTempLoginCode()
         {
-            var customer = ByTell(V("Tell"));
-            if (customer == null && V("FullName") == "")
+            var customer = ByTell(Field("Tell"));
+            if (customer == null && Field("FullName") == "")
                 return Msg("Name is required");
-            if (!UseCode("Login", V("Tell"), V("Code")))
+            if (!UseCode("Login", Field("Tell"), Field("Code")))
                 return Msg("Wrong code");
 
             bool isExist = customer != null;
             if (customer == null)
             {
-                customer = NewCustomer(V("FullName"), V("Tell"), null, true);
-                customer.Info.appId = V("AppId");
+                customer = NewCustomer(Field("FullName"), Field("Tell"), null, true);
+                customer.Info.appId = Field("AppId");
             }
             customer.Info.IsApproved = true;
             customer.Pass = customer.Pass ?? NewPassword();
@@ -189,7 +189,7 @@ namespace WebService
 
         object ReqPass()
         {
-            var customer = ByTell(V("Tell"));
+            var customer = ByTell(Field("Tell"));
             if (customer == null)
                 return NoCustomer;
             SendCode("Reset", customer.Info.Tell);
@@ -198,10 +198,10 @@ namespace WebService
 
         object ResetPass()
         {
-            var customer = ByTell(V("Tell"));
+            var customer = ByTell(Field("Tell"));
             if (customer == null)
                 return NoCustomer;
-            if (!UseCode("Reset", customer.Info.Tell, V("Code")))
+            if (!UseCode("Reset", customer.Info.Tell, Field("Code")))
                 return Msg("Wrong code");
             customer.Pass = NewPassword();
             store.SendText(customer.Info.Tell, "New password: " + customer.Pass);
@@ -213,9 +213,9 @@ namespace WebService
             var customer = ByPass();
             if (customer == null)
                 return NoCustomer;
-            if (V("NewPass") == "")
+            if (Field("NewPass") == "")
                 return Msg("The new password is required");
-            customer.Pass = V("NewPass");
+            customer.Pass = Field("NewPass");
             return OK;
         }
 
@@ -224,7 +224,7 @@ namespace WebService
             var customer = ByPass();
             if (customer == null)
                 return NoCustomer;
-            if (V("UName") == "")
+            if (Field("UName") == "")
                 return Msg("Name is required");
             SetProfile(customer);
             return OK;
@@ -235,7 +235,7 @@ namespace WebService
             var customer = ByPass();
             if (customer == null)
                 return NoCustomer;
-            string presenterId = Presenter(customer, V("Code"));
+            string presenterId = Presenter(customer, Field("Code"));
             if (presenterId == null)
                 return Msg("Unknown presenter code");
             customer.PresenterId = presenterId;
@@ -245,7 +245,7 @@ namespace WebService
 
         object WinSearchUser()
         {
-            var found = store.Customers.Where(c => (c.Info.UName ?? "").Contains(V("UserName")) && c.Info.Tell.Contains(V("UserTell")))
+            var found = store.Customers.Where(c => (c.Info.UName ?? "").Contains(Field("UserName")) && c.Info.Tell.Contains(Field("UserTell")))
                 .Select(c => c.Info).ToList();
             if (found.Count == 0)
                 return Msg("No customer found");
@@ -254,27 +254,27 @@ namespace WebService
 
         object WinCreateMember()
         {
-            if (V("UName") == "" || V("Tell") == "")
+            if (Field("UName") == "" || Field("Tell") == "")
                 return Msg("Name and phone are required");
-            if (ByTell(V("Tell")) != null)
+            if (ByTell(Field("Tell")) != null)
                 return Msg("This phone is already registered");
             var area = AreaSent();
             if (area == null)
                 return AreaRequired;
 
-            var customer = NewCustomer(V("UName"), V("Tell"), null, true);
+            var customer = NewCustomer(Field("UName"), Field("Tell"), null, true);
             NewAddress(customer, area);
             return OK;
         }
 
         object WinEditAppUser()
         {
-            var customer = ByTell(V("Tell"));
+            var customer = ByTell(Field("Tell"));
             if (customer == null)
                 return NoCustomer;
-            if (V("UName") == "")
+            if (Field("UName") == "")
                 return Msg("Name is required");
-            string newTell = V("NewTell") != "" ? V("NewTell") : customer.Info.Tell;
+            string newTell = Field("NewTell") != "" ? Field("NewTell") : customer.Info.Tell;
             if (store.Customers.Exists(c => c != customer && c.Info.Tell == newTell))
                 return Msg("This phone is already registered");
             SetProfile(customer);
@@ -287,7 +287,7 @@ namespace WebService
         /// </summary>
         UserAddress AreaSent()
         {
-            return V("Address") == "" ? null : store.PostAreas.Find(a => a.PAID == I("PAID"));
+            return Field("Address") == "" ? null : store.PostAreas.Find(a => a.PAID == Number("PAID"));
         }
 
         static ServerMsg AreaRequired
@@ -305,7 +305,7 @@ namespace WebService
             address.RGID = area.RGID;
             address.ResGroupTitle = area.ResGroupTitle;
             address.Price = area.Price;
-            address.Address = V("Address");
+            address.Address = Field("Address");
         }
 
         void NewAddress(Customer customer, UserAddress area)
@@ -331,7 +331,7 @@ namespace WebService
             var customer = ByUserId();
             if (customer == null)
                 return NoCustomer;
-            var address = store.Addresses.Find(a => a.ID == I("ID") && a.UserId == customer.Info.UserId);
+            var address = store.Addresses.Find(a => a.ID == Number("ID") && a.UserId == customer.Info.UserId);
             var area = AreaSent();
             if (address == null)
                 return Msg("Unknown address");
@@ -345,7 +345,7 @@ namespace WebService
         {
             if (customer == null)
                 return NoCustomer;
-            if (store.Addresses.RemoveAll(a => a.ID == I("ID") && a.UserId == customer.Info.UserId) == 0)
+            if (store.Addresses.RemoveAll(a => a.ID == Number("ID") && a.UserId == customer.Info.UserId) == 0)
                 return Msg("Unknown address");
             return OK;
         }
@@ -365,8 +365,8 @@ namespace WebService
         /// </summary>
         object GetBraPostAddress()
         {
-            if (!double.TryParse(V("latitude"), NumberStyles.Float, CultureInfo.InvariantCulture, out double latitude)
-                || !double.TryParse(V("longitude"), NumberStyles.Float, CultureInfo.InvariantCulture, out double longitude))
+            if (!double.TryParse(Field("latitude"), NumberStyles.Float, CultureInfo.InvariantCulture, out double latitude)
+                || !double.TryParse(Field("longitude"), NumberStyles.Float, CultureInfo.InvariantCulture, out double longitude))
                 return Msg("A latitude and a longitude are required");
             Func<UserAddress, double> distance = a =>
                 Math.Pow(double.Parse(a.latitude, CultureInfo.InvariantCulture) - latitude, 2)

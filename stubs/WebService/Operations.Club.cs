@@ -15,10 +15,10 @@ namespace WebService
         object DateRes(out BookingInfo day)
         {
             day = null;
-            var capacity = store.BookingCapacity.Find(b => b.RGID == I("RGID"));
+            var capacity = store.BookingCapacity.Find(b => b.RGID == Number("RGID"));
             if (capacity == null || store.ResGroups.Find(r => r.ID == capacity.RGID)?.IsReserv != true)
                 return Msg("This branch takes no bookings");
-            var date = Store.FromPersian(V("PeDateSet"));
+            var date = Store.FromPersian(Field("PeDateSet"));
             if (date == null)
                 return Msg("A date is required");
             string peDate = Store.ToPersian(date.Value);
@@ -50,10 +50,10 @@ namespace WebService
             var refused = DateRes(out var day);
             if (refused != null)
                 return refused;
-            bool lunch = V("MealType") == "1";
-            if (!lunch && V("MealType") != "2")
+            bool lunch = Field("MealType") == "1";
+            if (!lunch && Field("MealType") != "2")
                 return Msg("Lunch or dinner is required");
-            int count = I("BookCount");
+            int count = Number("BookCount");
             if (count <= 0 || count > (lunch ? day.RemLunchBookCount : day.RemDinnerBookCount))
                 return Msg("Only " + (lunch ? day.RemLunchBookCount : day.RemDinnerBookCount) + " seats remain");
             store.Bookings.Add(new Booking
@@ -63,7 +63,7 @@ namespace WebService
                 {
                     ID = NextId(), PeDateSet = Store.ToPersian(DateTime.Today), PeDateBook = day.DateSet, LunchBookCount = lunch ? count : 0,
                     DinnerBookCount = lunch ? 0 : count, Amount = count * day.PricePerNum, ResCode = Random.Shared.Next(100000, 1000000).ToString(),
-                    PayStatusStr = "Not paid", AppDes = V("AppDes")
+                    PayStatusStr = "Not paid", AppDes = Field("AppDes")
                 }
             });
             return OK;
@@ -103,12 +103,12 @@ namespace WebService
             var customer = ByPass();
             if (customer == null)
                 return NoCustomer;
-            if (V("text") == "")
+            if (Field("text") == "")
                 return Msg("The text is required");
             string today = Store.ToPersian(DateTime.Today);
             store.Messages.Add(new Message
             {
-                Info = new UserMsg { ID = NextId(), PeDateSet = today, UserId = customer.Info.UserId, Title = V("title"), AskText = V("text"), PeAskDate = today }
+                Info = new UserMsg { ID = NextId(), PeDateSet = today, UserId = customer.Info.UserId, Title = Field("title"), AskText = Field("text"), PeAskDate = today }
             });
             return OK;
         }
@@ -126,7 +126,7 @@ namespace WebService
             foreach (var message in store.Messages.Where(m => m.Info.UserId == customer.Info.UserId))
             {
                 var isRead = message.IsRead == null ? JValue.CreateNull() : new JValue(message.IsRead.Value);
-                if (V("IsRead") != "" && !string.Equals(isRead.ToString(Newtonsoft.Json.Formatting.None), V("IsRead"), StringComparison.OrdinalIgnoreCase))
+                if (Field("IsRead") != "" && !string.Equals(isRead.ToString(Newtonsoft.Json.Formatting.None), Field("IsRead"), StringComparison.OrdinalIgnoreCase))
                     continue;
                 var reply = JObject.FromObject(message.Info);
                 reply["IsRead"] = isRead;
@@ -138,7 +138,7 @@ namespace WebService
         object UpdateUserMsg()
         {
             var customer = ByPass();
-            var message = store.Messages.Find(m => m.Info.ID == I("ID") && m.Info.UserId == customer?.Info.UserId);
+            var message = store.Messages.Find(m => m.Info.ID == Number("ID") && m.Info.UserId == customer?.Info.UserId);
             if (customer == null || message == null)
                 return Msg("Unknown customer or message");
             message.IsRead = true;

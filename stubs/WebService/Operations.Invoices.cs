@@ -30,50 +30,50 @@ namespace WebService
         /// </summary>
         bool Filter(string key, int value)
         {
-            return V(key) == "" || V(key) == "-1" || I(key) == value;
+            return Field(key) == "" || Field(key) == "-1" || Number(key) == value;
         }
 
         bool AllFactorFilter(Invoice invoice)
         {
-            var date = Store.FromPersian(V("CurrentDate"));
+            var date = Store.FromPersian(Field("CurrentDate"));
             var fac = invoice.Fac;
             return (date == null || fac.DateSet.Date == date) && Filter("FacStatus", fac.St) && Filter("FacPayStatus", invoice.IsPayed ? 1 : 0)
                 && Filter("RGID", fac.RGID) && Filter("ReqType", fac.ReqType) && Filter("DMID", fac.DMID)
-                && (V("Shift") != "1" || fac.DateSet.Hour < 16) && (V("Shift") != "2" || fac.DateSet.Hour >= 16);
+                && (Field("Shift") != "1" || fac.DateSet.Hour < 16) && (Field("Shift") != "2" || fac.DateSet.Hour >= 16);
         }
 
         object WinChangeStatus()
         {
-            var invoice = FindInvoice(I("FacID"));
+            var invoice = FindInvoice(Number("FacID"));
             if (invoice == null)
                 return Msg("Unknown invoice");
-            if (!int.TryParse(V("Status"), out int status))
+            if (!int.TryParse(Field("Status"), out int status))
                 return Msg("Status is required");
-            var refused = SetDelivery(invoice.Fac, I("DeliveryId"));
+            var refused = SetDelivery(invoice.Fac, Number("DeliveryId"));
             if (refused != null)
                 return refused;
             invoice.Fac.St = status;
-            invoice.Fac.ConfirmUserId = V("UserId");
-            if (V("FacDes") != "")
-                invoice.Fac.WebDes = V("FacDes");
-            if (V("TableNum") != "")
-                invoice.Fac.TableNum = V("TableNum");
+            invoice.Fac.ConfirmUserId = Field("UserId");
+            if (Field("FacDes") != "")
+                invoice.Fac.WebDes = Field("FacDes");
+            if (Field("TableNum") != "")
+                invoice.Fac.TableNum = Field("TableNum");
             return OK;
         }
 
         object WinFacPay()
         {
-            var invoice = FindInvoice(I("FRID"));
+            var invoice = FindInvoice(Number("FRID"));
             if (invoice == null)
                 return Msg("Unknown invoice");
-            if (!decimal.TryParse(V("Amount"), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal amount) || amount <= 0)
+            if (!decimal.TryParse(Field("Amount"), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal amount) || amount <= 0)
                 return Msg("Amount is required");
             invoice.Pays.Add(new FactorPay
             {
-                OrderId = NextId(), FRID = invoice.Fac.ID, Amount = amount, DateSet = DateTime.Now, RefId = V("RefId"), ResCode = V("Status"),
-                PayGateTranID = V("Authority"), BankTitle = V("BankTitle"), MsgText = V("FacDes")
+                OrderId = NextId(), FRID = invoice.Fac.ID, Amount = amount, DateSet = DateTime.Now, RefId = Field("RefId"), ResCode = Field("Status"),
+                PayGateTranID = Field("Authority"), BankTitle = Field("BankTitle"), MsgText = Field("FacDes")
             });
-            invoice.Fac.BankTitle = V("BankTitle");
+            invoice.Fac.BankTitle = Field("BankTitle");
             return OK;
         }
 
@@ -82,7 +82,7 @@ namespace WebService
         /// </summary>
         object WinSendFac(bool link)
         {
-            var invoice = FindInvoice(I("FacID"));
+            var invoice = FindInvoice(Number("FacID"));
             if (invoice == null)
                 return Msg("Unknown invoice");
             var fac = invoice.Fac;
@@ -95,7 +95,7 @@ namespace WebService
 
         object GetMaxUpdateStep()
         {
-            var invoice = FindInvoice(I("FacNum"));
+            var invoice = FindInvoice(Number("FacNum"));
             if (invoice == null)
                 return Msg("Unknown invoice");
             int? step = invoice.Updates.Count == 0 ? null : invoice.Updates.Max(u => u.UpdateStep);
@@ -127,7 +127,7 @@ namespace WebService
         {
             if (customer == null)
                 return NoCustomer;
-            var invoice = FindInvoice(I("FacID"));
+            var invoice = FindInvoice(Number("FacID"));
             if (invoice == null || invoice.Fac.UserId != customer.Info.UserId)
                 return new List<FoodHisReq>();
             return invoice.Items;
@@ -156,8 +156,8 @@ namespace WebService
 
         object EditTableIsUsed()
         {
-            var table = store.Tables.Find(t => t.ID == I("TableID"));
-            if (table == null || !bool.TryParse(V("IsUsed"), out bool isUsed))
+            var table = store.Tables.Find(t => t.ID == Number("TableID"));
+            if (table == null || !bool.TryParse(Field("IsUsed"), out bool isUsed))
                 return Msg("Unknown table");
             table.IsUsed = isUsed;
             return OK;
@@ -168,9 +168,9 @@ namespace WebService
         /// </summary>
         object ChangeTableUsage()
         {
-            var from = store.Tables.Find(t => t.ID == I("OldID"));
-            var to = store.Tables.Find(t => t.ID == I("NewID"));
-            var invoice = FindInvoice(I("FacID"));
+            var from = store.Tables.Find(t => t.ID == Number("OldID"));
+            var to = store.Tables.Find(t => t.ID == Number("NewID"));
+            var invoice = FindInvoice(Number("FacID"));
             if (from == null || to == null || invoice == null || invoice.TableID != from.ID)
                 return Msg("Unknown table or invoice");
             if (to.IsUsed)
@@ -180,14 +180,14 @@ namespace WebService
             to.UsedFrom = DateTime.Now;
             to.LastFacReqID = invoice.Fac.ID;
             invoice.TableID = to.ID;
-            invoice.Fac.TableNum = V("TableNum") != "" ? V("TableNum") : to.TableCode;
+            invoice.Fac.TableNum = Field("TableNum") != "" ? Field("TableNum") : to.TableCode;
             return OK;
         }
 
         object EditToPrint()
         {
-            var row = store.ToPrints.Find(p => p.ID == I("ID") && p.FacID == I("FacID"));
-            if (row == null || !bool.TryParse(V("IsPrint"), out bool isPrint))
+            var row = store.ToPrints.Find(p => p.ID == Number("ID") && p.FacID == Number("FacID"));
+            if (row == null || !bool.TryParse(Field("IsPrint"), out bool isPrint))
                 return Msg("Unknown print row");
             row.IsPrint = isPrint;
             row.PrintDate = DateTime.Now;
@@ -199,8 +199,8 @@ namespace WebService
         /// </summary>
         object EditToPrintFree()
         {
-            var row = store.ToPrintFrees.Find(p => p.ID == I("ID"));
-            if (row == null || !bool.TryParse(V("IsPrint"), out bool isPrint))
+            var row = store.ToPrintFrees.Find(p => p.ID == Number("ID"));
+            if (row == null || !bool.TryParse(Field("IsPrint"), out bool isPrint))
                 return Msg("Unknown print row");
             row.IsPrint = isPrint;
             row.PrintDate = DateTime.Now;

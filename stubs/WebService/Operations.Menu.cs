@@ -30,7 +30,7 @@ namespace WebService
 
         object WinGetDelivery()
         {
-            var deliveries = store.Deliveries.Where(d => d.GID == I("GID") && d.IsActive).ToList();
+            var deliveries = store.Deliveries.Where(d => d.GID == Number("GID") && d.IsActive).ToList();
             if (deliveries.Count == 0)
                 return Msg("No delivery staff in this group");
             return deliveries;

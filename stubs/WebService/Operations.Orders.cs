@@ -17,7 +17,7 @@ namespace WebService
         {
             try
             {
-                return JsonConvert.DeserializeObject<List<T>>(V(key)) ?? new List<T>();
+                return JsonConvert.DeserializeObject<List<T>>(Field(key)) ?? new List<T>();
             }
             catch (JsonException)
             {
@@ -62,29 +62,29 @@ namespace WebService
         ServerMsg SetOrder(Invoice invoice, Customer customer, List<FoodHisReq> items)
         {
             UserAddress address = null;
-            if (I("AddressID") > 0)
+            if (Number("AddressID") > 0)
             {
-                address = store.Addresses.Find(a => a.ID == I("AddressID") && a.UserId == customer.Info.UserId);
+                address = store.Addresses.Find(a => a.ID == Number("AddressID") && a.UserId == customer.Info.UserId);
                 if (address == null)
                     return Msg("Unknown address");
             }
             var fac = invoice.Fac;
             fac.UserId = customer.Info.UserId;
             fac.Tell = customer.Info.Tell;
-            fac.UName = V("UName") != "" ? V("UName") : customer.Info.UName;
+            fac.UName = Field("UName") != "" ? Field("UName") : customer.Info.UName;
             fac.UAID = address?.ID ?? 0;
             fac.Address = address?.Address;
             fac.PAID = address?.PAID ?? 0;
             fac.PATitle = address?.PATitle;
-            fac.AppDes = V("Des");
-            fac.WebDes = V("FacDes");
-            fac.ReqType = I("ReqType");
-            fac.CusOffer = I("CusOffer");
+            fac.AppDes = Field("Des");
+            fac.WebDes = Field("FacDes");
+            fac.ReqType = Number("ReqType");
+            fac.CusOffer = Number("CusOffer");
             invoice.Items = items;
 
             fac.TotalPrice = (double)items.Sum(i => i.TPrice);
             fac.OfferPrice = (double)(items.Sum(i => i.OfferPrice * i.RCount) + invoice.BonPrice + fac.CusOffer);
-            fac.SendPrice = I("SendPrice");
+            fac.SendPrice = Number("SendPrice");
             fac.PayPrice = fac.TotalPrice - fac.OfferPrice + fac.SendPrice;
             return null;
         }
@@ -110,14 +110,14 @@ namespace WebService
             var customer = ByUserId();
             if (customer == null)
                 return NoCustomer;
-            var branch = store.ResGroups.Find(r => r.ID == I("RGID"));
+            var branch = store.ResGroups.Find(r => r.ID == Number("RGID"));
             if (branch == null)
                 return Msg("Unknown branch");
             var refused = Cart(null, out var items);
             if (refused != null)
                 return refused;
-            var table = store.Tables.Find(t => t.ID == I("TableID"));
-            if (I("TableID") > 0 && table == null)
+            var table = store.Tables.Find(t => t.ID == Number("TableID"));
+            if (Number("TableID") > 0 && table == null)
                 return Msg("Unknown table");
             var bons = JsonList<TempUserBon>("UserBon")?.Select(b => store.UserBons.Find(u => u.UBID == b.UBID
                 && u.UserId == customer.Info.UserId && !u.IsUsed && !Expired(u))).ToList();
@@ -128,14 +128,14 @@ namespace WebService
             {
                 Fac = new ManFactorReq
                 {
-                    ID = NextId(), DateSet = DateTime.Now, PayType = I("PayType"), RGID = branch.ID, ResGroupTitle = branch.Title,
-                    TableNum = V("TableNum"), BonJson = V("UserBon"), St = 0,
+                    ID = NextId(), DateSet = DateTime.Now, PayType = Number("PayType"), RGID = branch.ID, ResGroupTitle = branch.Title,
+                    TableNum = Field("TableNum"), BonJson = Field("UserBon"), St = 0,
                     DayOrderNum = store.Invoices.Count(i => i.Fac.RGID == branch.ID && i.Fac.DateSet.Date == DateTime.Today) + 1
                 },
                 TableID = table?.ID ?? 0,
                 BonPrice = bons.Sum(b => b.Price)
             };
-            refused = SetOrder(invoice, customer, items) ?? SetDelivery(invoice.Fac, I("DMID"));
+            refused = SetOrder(invoice, customer, items) ?? SetDelivery(invoice.Fac, Number("DMID"));
             if (refused != null)
                 return refused;
 
@@ -158,7 +158,7 @@ namespace WebService
         object WinUpdateFoodReq()
         {
             var customer = ByUserId();
-            var invoice = FindInvoice(I("FRID"));
+            var invoice = FindInvoice(Number("FRID"));
             if (customer == null || invoice == null || invoice.Fac.UserId != customer.Info.UserId)
                 return Msg("Unknown customer or invoice");
             var refused = Cart(invoice, out var items);
@@ -182,7 +182,7 @@ namespace WebService
                 {
                     ID = NextId(), RGID = invoice.Fac.RGID, FGID = food.FGID, FRID = invoice.Fac.ID, FID = foodId, OCount = oldCount, NCount = newCount,
                     OpType = oldCount == 0 ? "Add" : newCount == 0 ? "Delete" : "Edit", CreateDate = DateTime.Now,
-                    CreatorUserId = V("CreateUserId"), CreatorName = V("CreatorName"), Title = food.Title, UpdateStep = step
+                    CreatorUserId = Field("CreateUserId"), CreatorName = Field("CreatorName"), Title = food.Title, UpdateStep = step
                 });
             }
             if (changes.Count > 0)
@@ -211,7 +211,7 @@ namespace WebService
             var customer = ByPass();
             if (customer == null)
                 return NoCustomer;
-            var bon = store.Bons.Find(b => b.Code.ToString() == V("Code"));
+            var bon = store.Bons.Find(b => b.Code.ToString() == Field("Code"));
             if (bon == null || Expired(bon))
                 return Msg("Unknown or expired voucher");
             if (store.UserBons.Exists(b => b.Code == bon.Code && b.UserId == customer.Info.UserId))

@@ -24,7 +24,7 @@ namespace WebService
 
         public object Run()
         {
-            return V("MT") switch
+            return Field("MT") switch
             {
                 "WinGetUser" => WinGetUser(),
                 "CreateMember2" => CreateMember2(),
@@ -48,34 +48,34 @@ namespace WebService
                 "WinDeleteAddress" => DeleteAddress(ByUserId()),
                 "GetAddress" => GetAddress(ByPass(), null),
                 "WinGetAddress" => GetAddress(ByUserId(), null),
-                "GetAddressForSend" => GetAddress(ByPass(), I("RGID")),
-                "WinGetAddressForSend" => GetAddress(ByUserId(), I("RGID")),
+                "GetAddressForSend" => GetAddress(ByPass(), Number("RGID")),
+                "WinGetAddressForSend" => GetAddress(ByUserId(), Number("RGID")),
                 "GetBraPostAddress" => GetBraPostAddress(),
                 "GetResGroup" => store.ResGroups.OrderBy(r => r.Ind).ToList(),
                 "GetPostArea" => store.PostAreas.Select(a => new PostArea { ID = a.PAID, Title = a.PATitle }).ToList(),
                 "GetAllFoodGroup" => store.FoodGroups.OrderBy(g => g.Ind).ToList(),
-                "WinGetAllFoodGroupByRes" => store.FoodGroups.Where(g => g.RGID == I("RGID")).OrderBy(g => g.Ind).ToList(),
-                "WinGetFood" => Menu(f => f.FGID == I("FGID") && f.RGID == I("RGID")),
+                "WinGetAllFoodGroupByRes" => store.FoodGroups.Where(g => g.RGID == Number("RGID")).OrderBy(g => g.Ind).ToList(),
+                "WinGetFood" => Menu(f => f.FGID == Number("FGID") && f.RGID == Number("RGID")),
                 "GetAllFood" => Menu(f => true),
                 "GetOfferFood" => Menu(f => f.OfferPrice > 0),
-                "GetNewFood" => Menu(f => f.IsNew && f.RGID == I("RGID")),
-                "GetAllGroupFood" => Menu(f => f.FGID == store.Foods.Find(s => s.ID == I("FID"))?.FGID),
+                "GetNewFood" => Menu(f => f.IsNew && f.RGID == Number("RGID")),
+                "GetAllGroupFood" => Menu(f => f.FGID == store.Foods.Find(s => s.ID == Number("FID"))?.FGID),
                 "GetAppBlog" => store.Blogs.OrderBy(b => b.ID).ToList(),
-                "GetAppSingleBlog" => store.Blogs.Where(b => b.ID == I("ID")).ToList(),
+                "GetAppSingleBlog" => store.Blogs.Where(b => b.ID == Number("ID")).ToList(),
                 "GetAppChef" => store.Chefs.OrderBy(c => c.Ind).ToList(),
                 "GetAppService" => store.Services.OrderBy(s => s.Ind).ToList(),
                 "GetAppServiceTime" => store.ServiceTimes.OrderBy(s => s.Ind).ToList(),
                 "GetGallaryGroup" => store.GallaryGroups.OrderBy(g => g.Ind).ToList(),
                 "GetAllGallaryPic" => store.Gallaries.OrderBy(g => g.Ind).ToList(),
                 "GetSlideShow" => store.Slides.OrderBy(s => s.Ind).ToList(),
-                "GetEditorData" => store.Editors.Where(e => e.Type == I("Type")).Take(1).ToList(),
-                "TestServer" => store.AppConfigs.TryGetValue(V("appId"), out var config) ? config : new List<AppConfig>(),
+                "GetEditorData" => store.Editors.Where(e => e.Type == Number("Type")).Take(1).ToList(),
+                "TestServer" => store.AppConfigs.TryGetValue(Field("appId"), out var config) ? config : new List<AppConfig>(),
                 "WinGetDelivery" => WinGetDelivery(),
                 "WinSendFoodReq" => WinSendFoodReq(),
                 "WinUpdateFoodReq" => WinUpdateFoodReq(),
                 "WinGetAllFactor" => Rows(store.Invoices.Where(AllFactorFilter)),
-                "WinGetSearchFactor" => Rows(store.Invoices.Where(i => (V("FacNum") == "" || i.Fac.ID == I("FacNum"))
-                    && (i.Fac.UName ?? "").Contains(V("UserName")) && i.Fac.Tell.Contains(V("UserTell")))),
+                "WinGetSearchFactor" => Rows(store.Invoices.Where(i => (Field("FacNum") == "" || i.Fac.ID == Number("FacNum"))
+                    && (i.Fac.UName ?? "").Contains(Field("UserName")) && i.Fac.Tell.Contains(Field("UserTell")))),
                 "WinGetUpdateFactor" => Rows(store.Invoices.Where(i => i.Fac.IsUpdate && !i.Fac.IsUpdatePrint)),
                 "WinChangeStatus" => WinChangeStatus(),
                 "WinFacPay" => WinFacPay(),
@@ -83,11 +83,11 @@ namespace WebService
                 "WinSendOnlineLinkFac" => WinSendFac(true),
                 "GetMaxUpdateStep" => GetMaxUpdateStep(),
                 "GetFactorReq" => FactorReqs(ByPass(), ""),
-                "WinGetFactorReq" => FactorReqs(ByUserId(), V("FacID")),
+                "WinGetFactorReq" => FactorReqs(ByUserId(), Field("FacID")),
                 "GetFoodReq" => FoodReqs(ByPass()),
                 "WinGetFoodReq" => FoodReqs(ByUserId()),
-                "GetAllFoodUpdate" => (object)FindInvoice(I("FacNum"))?.Updates ?? Msg("Unknown invoice"),
-                "WinFacPayHis" => (object)FindInvoice(I("FacID"))?.Pays ?? Msg("Unknown invoice"),
+                "GetAllFoodUpdate" => (object)FindInvoice(Number("FacNum"))?.Updates ?? Msg("Unknown invoice"),
+                "WinFacPayHis" => (object)FindInvoice(Number("FacID"))?.Pays ?? Msg("Unknown invoice"),
                 "WaiterGetTableUsage" => WaiterGetTableUsage(),
                 "EditTableIsUsed" => EditTableIsUsed(),
                 "ChangeTableUsage" => ChangeTableUsage(),
@@ -110,7 +110,7 @@ namespace WebService
             };
         }
 
-        string V(string key)
+        string Field(string key)
         {
             return form[key].ToString();
         }
@@ -118,9 +118,9 @@ namespace WebService
         /// <summary>
         /// The value as a number, or 0 when it is not one.
         /// </summary>
-        int I(string key)
+        int Number(string key)
         {
-            int.TryParse(V(key), out int value);
+            int.TryParse(Field(key), out int value);
             return value;
         }
 
